@@ -34,6 +34,7 @@ using UnityEngine;
 		 **/
 		public void ShowFullScreenAd(int code,System.Action<bool> fullScreenHandler)
 		{
+			SDK.PlayFullScreenInterst(code, fullScreenHandler);
 		}
 		/**
 		 * 展示插屏 

@@ -10,7 +10,7 @@ public class GameController : MonoBehaviour
     public PlayerPrefsManager PPM;
     public ShopManager SM;
     public UpgradeManager UM;
-    public AdManager AM;
+    public AdsManager AM;
 
     //CanvasGroups
     [Header("Canvas Groups")]
@@ -330,6 +330,7 @@ public class GameController : MonoBehaviour
 
     public void RateGame()
     {
+        Application.OpenURL("market://details?id=" + packageName);
     }
 
     public void ChangeSoundState()

@@ -328,9 +328,8 @@ public class RestlessEarningManager : MonoBehaviour {
     {
         if (result)
         {
-            // This calls CollectCoins, so a completed offline ad pays the single amount, not the
-            // doubled one in ClosePanel("OffLine").
-            CollectCoins();
+            // A completed offline ad pays the doubled amount through ClosePanel("OffLine").
+            ClosePanel("OffLine");
         }
     }
    

@@ -80,7 +80,7 @@ public class SpinnerControl : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		if (GameController.GameState == GameController.gameState.SPINNING  && !EndSpinningButton.activeSelf && swipesLeft == 0)
+		if (GameController.GameState == GameController.State.GAME  && !EndSpinningButton.activeSelf && swipesLeft == 0)
         {
 			
 			EndSpinningButton.SetActive(true);
