@@ -114,9 +114,7 @@ namespace UnityEngine
 
     public class Coroutine { internal Coroutine() { } }
 
-    public class YieldInstruction { }
-
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }

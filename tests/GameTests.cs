@@ -375,7 +375,8 @@ public class GameTests
         Assert.Equal(spins * 2 * 2, GameController.COINS);
         Assert.Equal(4, SpinnerControl.buffCount);
         Program.Wait(0.2f);
-        PlayRound();
+        spins = PlayRound();
+        Assert.Equal((spins * (1 << GameController.multiplier) * 2).ToString(), TextOf("RoundCoins"));
         Assert.False(Shown("AwardPanel"));
         Assert.NotNull(GameObject.Find("DoubleBuff"));
     }
