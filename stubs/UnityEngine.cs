@@ -358,14 +358,13 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public static Camera main { get { return FindObjectOfType<Camera>(); } }
-        public Ray ScreenPointToRay(Vector3 position) { return new Ray(new Vector3(position.x, position.y, transform.position.z), Vector3.forward); }
+        public Ray ScreenPointToRay(Vector3 position) { return new Ray(new Vector3(position.x, position.y, transform.position.z)); }
     }
 
     public struct Ray
     {
         public Vector3 origin;
-        public Vector3 direction;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
+        public Ray(Vector3 origin) { this.origin = origin; }
     }
 
     public struct RaycastHit
