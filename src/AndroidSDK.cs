@@ -53,7 +53,10 @@ class MainPool : MonoBehaviour
         int count = 0;
         public static void AddItem(MainPoolItem item)
         {
-            map.Add(item);
+            lock (map)
+            {
+                map.Add(item);
+            }
 
         }
         /// <summary>
@@ -98,9 +101,13 @@ class MainPool : MonoBehaviour
             // Drains everything, including items a callback enqueues while this loop runs.
             while (map.Count > 0)
             {
-                MainPoolItem item = map[0];
+                MainPoolItem item;
+                lock (map)
+                {
+                    item = map[0];
 
-                map.RemoveAt(0);
+                    map.RemoveAt(0);
+                }
 
                 item.callback(item.result);
                 
@@ -510,7 +517,10 @@ public class SDK{
                     callback(false);
                 }
             }
-            java.CallStatic("login", new AdPlayCallback(callback));
+            else
+            {
+                java.CallStatic("login", new AdPlayCallback(callback));
+            }
         }
         catch(Exception e)
         {

@@ -64,7 +64,7 @@ public class SpinnerShopManager : MonoBehaviour {
 
 		// fillAmount is clamped to 1, so an exact comparison holds once full; levelAdded keeps it
 		// to one level-up per fill.
-		if (LevelFillImage.fillAmount == 1f && !levelAdded) {
+		if (LevelFillImage.fillAmount == 1f && !levelAdded && spinnerLevel < Spinners.Length) {
 
 			spinnerLevel++;
 			levelAdded = true;
@@ -158,6 +158,7 @@ public class SpinnerShopManager : MonoBehaviour {
 			levelAdded = false;
 
 			PPM.SaveSpinnerLevel(spinnerLevel);
+			PPM.SaveSpinnerLevelFillAmount(0f);
 			PPM.SaveSpinnerUnlocked (i);
 		}
 	}

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text.RegularExpressions;
+using System.Threading;
 using com.tomato.plugins;
 using UnityEngine;
 using UnityEngine.UI;
@@ -291,8 +292,7 @@ public class GameTests
         Program.Tap("Spinner0");
         Assert.Equal("Spinner0", Get<Image>("Spinner").sprite.name);
 
-        // The level bar's fill is saved every 10 s.
-        Program.Wait(10);
+        // The unlock saves the emptied level bar at once.
         Launch();
         Assert.Null(Get<Button>("Lock1"));
         Assert.NotNull(Get<Button>("Lock2"));
@@ -461,6 +461,16 @@ public class GameTests
         Assert.NotEmpty(SDK.getUid());
         foreach (string shown in new[] { "video ad at -1: skipped", "interstitial ad at 3", "banner hidden", "native ad hidden", "event level = 2", "[toast] hello", "[toast] again" })
             Assert.Contains(shown, output);
+
+        // A device's plugin answers on its own thread while Update drains the queue.
+        int delivered = 0;
+        AdPlayCallback answer = new AdPlayCallback(r => delivered++);
+        Thread plugin = new Thread(() => { for (int i = 0; i < 100000; i++) answer.Invoke("OnResult", new object[] { true }); });
+        plugin.Start();
+        while (plugin.IsAlive)
+            Engine.Frame();
+        Engine.Frame();
+        Assert.Equal(100000, delivered);
     }
 
     [Fact]
