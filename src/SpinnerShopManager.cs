@@ -158,7 +158,7 @@ public class SpinnerShopManager : MonoBehaviour {
 			levelAdded = false;
 
 			PPM.SaveSpinnerLevel(spinnerLevel);
-			PPM.SaveSpinnerLevelFillAmount(0f);
+			SaveFillAmount();
 			PPM.SaveSpinnerUnlocked (i);
 		}
 	}
