@@ -49,13 +49,13 @@ class MainPool : MonoBehaviour
         /// <summary>
         /// AddItem fills this from proxy callbacks and Update empties it, in FIFO order.
         /// </summary>
-        static List<MainPoolItem> map = new List<MainPoolItem>();
+        static List<MainPoolItem> queue = new List<MainPoolItem>();
         int count = 0;
         public static void AddItem(MainPoolItem item)
         {
-            lock (map)
+            lock (queue)
             {
-                map.Add(item);
+                queue.Add(item);
             }
 
         }
@@ -94,19 +94,19 @@ class MainPool : MonoBehaviour
         void Update()
         {
             count++;
-            if (map.Count == 0)
+            if (queue.Count == 0)
             {
                 return;
             }
             // Drains everything, including items a callback enqueues while this loop runs.
-            while (map.Count > 0)
+            while (queue.Count > 0)
             {
                 MainPoolItem item;
-                lock (map)
+                lock (queue)
                 {
-                    item = map[0];
+                    item = queue[0];
 
-                    map.RemoveAt(0);
+                    queue.RemoveAt(0);
                 }
 
                 item.callback(item.result);

@@ -50,11 +50,11 @@ public class RestlessEarningManager : MonoBehaviour {
 		
 		// A stored value of 0 means no exit time was ever saved, so the offline panel is skipped
 		// and the per-minute save below is never scheduled on this run.
-		long temp = Convert.ToInt64(PPM.LoadExitTime());
+		long savedExitTime = Convert.ToInt64(PPM.LoadExitTime());
 		
-		if (temp != 0) {
+		if (savedExitTime != 0) {
 
-			exitDateTime = DateTime.FromBinary(temp);
+			exitDateTime = DateTime.FromBinary(savedExitTime);
 		
 			TimeSpan timeGone = backDateTime.Subtract(exitDateTime);
 			
@@ -133,9 +133,9 @@ public class RestlessEarningManager : MonoBehaviour {
 
     public int TwoSum()
     {
-        var speed =  Mathf.Min(new int[] { UpgradeManager.speedUpgradePrice, UpgradeManager.greaseUpgradePrice, UpgradeManager.restlessUpgradePrice });
+        var lowestPrice =  Mathf.Min(new int[] { UpgradeManager.speedUpgradePrice, UpgradeManager.greaseUpgradePrice, UpgradeManager.restlessUpgradePrice });
         // Sum of the two largest upgrade prices, found by dropping the smallest of the three.
-        var twoBigger = (UpgradeManager.speedUpgradePrice + UpgradeManager.greaseUpgradePrice + UpgradeManager.restlessUpgradePrice) - speed;
+        var twoBigger = (UpgradeManager.speedUpgradePrice + UpgradeManager.greaseUpgradePrice + UpgradeManager.restlessUpgradePrice) - lowestPrice;
         return twoBigger;
     }
     public int Average()

@@ -50,7 +50,7 @@ public class ShopManager : MonoBehaviour
 
     [Header("Panel Colors")]
     Color32 Pink;
-    Color32 DeepBlue;
+    Color32 Red;
     Color32 Blue;
     Color32 Green;
     Color32 Orange;
@@ -75,9 +75,8 @@ public class ShopManager : MonoBehaviour
         thisColor = (Color32)GetComponent<Image>().color;
 
         Pink = new Color32(174, 81, 207, 255);
-        // Red in spite of the name; OpenSpeedPanel uses it to detect that the speed tab is already
-        // selected.
-        DeepBlue = new Color32(224, 79, 95, 255);
+        // OpenSpeedPanel uses it to detect that the speed tab is already selected.
+        Red = new Color32(224, 79, 95, 255);
         Blue = new Color32(71, 133, 191, 255);
         Green = new Color32(120, 180, 83, 255);
         Orange = new Color32(239, 166, 63, 255);
@@ -136,7 +135,7 @@ public class ShopManager : MonoBehaviour
         GC.DisableCG(RESTLESS_CG);
         GC.DisableCG(SETTINGS_CG);
 
-        thisColor = DeepBlue;
+        thisColor = Red;
         // Tab colour doubles as selection state: a tap on the already selected speed tab tries the
         // upgrade, the first tap only selects it.
         if (ShopBgImage.color == thisColor)
