@@ -82,7 +82,7 @@ public class GameController : MonoBehaviour
     {
         // Image clamps fillAmount to 1, so the equality holds once spins reach maxFill. At
         // multiplier 0, maxFill is 25, and 25 spins fill the bar.
-        MultiplierImage.fillAmount = (float)SpinnerControl.spinCounter / maxFill;
+        MultiplierImage.fillAmount = SpinnerControl.spinCounter / maxFill;
         if (MultiplierImage.fillAmount == 1)
         {
             TM.ShowUpgradeFillAmountText();

@@ -116,9 +116,7 @@ public class PlayerPrefsManager : MonoBehaviour
 
     public string LoadExitTime()
     {
-        string T = "0";
         // Returns "0" when nothing was saved yet.
-        T = PlayerPrefs.GetString("EXITDATETIME", "0");
-        return T;
+        return PlayerPrefs.GetString("EXITDATETIME", "0");
     }
 }

@@ -135,14 +135,12 @@ public class RestlessEarningManager : MonoBehaviour {
     {
         var lowestPrice =  Mathf.Min(new int[] { UpgradeManager.speedUpgradePrice, UpgradeManager.greaseUpgradePrice, UpgradeManager.restlessUpgradePrice });
         // Sum of the two largest upgrade prices, found by dropping the smallest of the three.
-        var twoBigger = (UpgradeManager.speedUpgradePrice + UpgradeManager.greaseUpgradePrice + UpgradeManager.restlessUpgradePrice) - lowestPrice;
-        return twoBigger;
+        return (UpgradeManager.speedUpgradePrice + UpgradeManager.greaseUpgradePrice + UpgradeManager.restlessUpgradePrice) - lowestPrice;
     }
     public int Average()
     {
-        var allCount = (UpgradeManager.speedUpgradePrice + UpgradeManager.greaseUpgradePrice + UpgradeManager.restlessUpgradePrice);
         // Integer division: a price total of 1234 gives 246.
-        return (allCount / 5);
+        return (UpgradeManager.speedUpgradePrice + UpgradeManager.greaseUpgradePrice + UpgradeManager.restlessUpgradePrice) / 5;
     }
 
     public void CloseGetCoinPanel()

@@ -72,7 +72,7 @@ public class ShopManager : MonoBehaviour
         BackToGameImage.raycastTarget = false;
 
         // Replaced by a tab colour before any comparison, so this starting value affects nothing.
-        thisColor = (Color32)GetComponent<Image>().color;
+        thisColor = GetComponent<Image>().color;
 
         Pink = new Color32(174, 81, 207, 255);
         // OpenSpeedPanel uses it to detect that the speed tab is already selected.

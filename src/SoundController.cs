@@ -26,9 +26,8 @@ public class SoundController : MonoBehaviour {
 
 		if (SpinnerControl.angularVelocity > 0) {
 			
-			float currVelocity = SpinnerControl.angularVelocity;
 			// Pitch 1 at an angular velocity of 500; 250 plays at half pitch.
-			FidgetSound.pitch = currVelocity / 500f;
+			FidgetSound.pitch = SpinnerControl.angularVelocity / 500f;
 			
 			// Play restarts the clip, so it is called only when spinning begins.
 			if (!fidgetSoundPlaying) {

@@ -192,13 +192,11 @@ public class SpinnerControl : MonoBehaviour {
     int AniClockwise = 1;
 	private void Spin(){
 
-		float speedUpgradeMultiplier = UpgradeManager.speedMultiplier;
-		float calcSpeedCoef = speedCoef + ((speedUpgradeMultiplier/6000f));
+		float calcSpeedCoef = speedCoef + ((UpgradeManager.speedMultiplier/6000f));
 		
-		float greaseUpgradeMultiplier = UpgradeManager.greaseMultiplier;
 		// Grease lowers drag by a percentage; if the result falls to 0.05 or below, 0.08 is used
 		// instead.
-		float calcDrag = ((angularDrag * (1f - (greaseUpgradeMultiplier/100f))) > 0.05f) ? (angularDrag *(1f - (greaseUpgradeMultiplier/100f))) : 0.08f;
+		float calcDrag = ((angularDrag * (1f - (UpgradeManager.greaseMultiplier/100f))) > 0.05f) ? (angularDrag *(1f - (UpgradeManager.greaseMultiplier/100f))) : 0.08f;
 		thisRigidbody.angularDrag = calcDrag;
         thisRigidbody. AddTorque( force * calcSpeedCoef * AniClockwise* 4f);
         // May go negative if Spin is called again after reaching zero.

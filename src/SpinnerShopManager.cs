@@ -60,7 +60,7 @@ public class SpinnerShopManager : MonoBehaviour {
 	void Update () {
 
 		// Fill gain shrinks as the level rises: velocity 100 at level 2 adds 0.0001 per frame.
-		LevelFillImage.fillAmount += (float) SpinnerControl.angularVelocity/(float)(spinnerLevel*500000);
+		LevelFillImage.fillAmount += (float) SpinnerControl.angularVelocity/(spinnerLevel*500000);
 
 		// fillAmount is clamped to 1, so an exact comparison holds once full; levelAdded keeps it
 		// to one level-up per fill.
